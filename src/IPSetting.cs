@@ -40,8 +40,8 @@ namespace IPSettingTool
         /// </summary>
         UdpClient client;
         /// <summary>
-        /// Every packet goes to the limited broadcast address on port 1460, so find and save
-        /// requests reach the local segment rather than one host.
+        /// Every packet goes to the SendAddress setting on port 1460; its default, the limited
+        /// broadcast address, makes find and save requests reach the local segment.
         /// </summary>
         IPEndPoint endpoint;
 
@@ -68,7 +68,7 @@ namespace IPSettingTool
             // Throws SocketException if port 4040 is already bound on this machine, for example by
             // a second running copy.
             client = new UdpClient(new IPEndPoint(IPAddress.Any, 4040));
-            endpoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 1460);
+            endpoint = new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.SendAddress), 1460);
 
             searchResult += new SearchResult(UPdateListView);
 

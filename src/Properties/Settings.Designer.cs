@@ -12,5 +12,18 @@ namespace IPSettingTool.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>
+        ///   Where Search and Update send their packets: the limited broadcast address, or
+        ///   127.0.0.1 for the printer stand-in in stubs/.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("255.255.255.255")]
+        public string SendAddress {
+            get {
+                return ((string)(this["SendAddress"]));
+            }
+        }
     }
 }
