@@ -323,9 +323,9 @@ namespace IPSettingTool
                 saveBuffer[pos++] = Convert.ToByte(a);
             }
             Int16 port = Convert.ToInt16(this.portEdit.Text);
-            // High byte first: 1000 (0x03E8) is sent as 0x03, 0xE8.
-            saveBuffer[pos++] = (byte)((port >> 8) & 0xff);
+            // Low byte first, matching what the receive thread reads: 1000 (0x03E8) is sent as 0xE8, 0x03.
             saveBuffer[pos++] = (byte)(port & 0xff);
+            saveBuffer[pos++] = (byte)((port >> 8) & 0xff);
 
 
             if (this.DHCPCheckBox.CheckState == CheckState.Unchecked)

@@ -207,5 +207,38 @@ namespace IPSettingTool.Tests
                 Assert.AreEqual(box[1], Text(box[0]));
             }
         }
+
+        [Test]
+        public void Update_SavesNewAddressesForSelectedPrinter_KeepsItsPort()
+        {
+            Select(MacB);
+            WaitFor(() => Text("portEdit") == "1000");
+            SetText("IPEdit", "10.0.0.77");
+            SetText("markEdit", "255.255.0.0");
+            SetText("gateEdit", "10.0.0.254");
+            try
+            {
+                Click("UpdateBtn");
+                WaitFor(() => Rows().Contains(MacB + " 10.0.0.77") && Rows().Length == 2);
+                CollectionAssert.Contains(Rows(), MacA + " 192.168.1.50");
+
+                Select(MacB);
+                WaitFor(() => Text("IPEdit") == "10.0.0.77");
+                Assert.AreEqual("255.255.0.0", Text("markEdit"));
+                Assert.AreEqual("10.0.0.254", Text("gateEdit"));
+                Assert.AreEqual("1000", Text("portEdit"));
+                Assert.IsTrue(OnUi(() => Get<CheckBox>("DHCPCheckBox").Checked));
+            }
+            finally
+            {
+                // Puts the stand-in's printer back for the other tests.
+                Select(MacB);
+                SetText("IPEdit", "10.0.0.7");
+                SetText("markEdit", "255.0.0.0");
+                SetText("gateEdit", "10.0.0.1");
+                Click("UpdateBtn");
+                WaitFor(() => Rows().Contains(MacB + " 10.0.0.7"));
+            }
+        }
     }
 }
