@@ -174,15 +174,19 @@ namespace IPSettingTool
                             // Only the first reply for each MAC is kept until SearchPrinter clears
                             // the dictionary, and the list is refreshed only when a new printer
                             // appears.
-                            if(recvDataDiction.Count==0)
+                            // dataLock guards the dictionary, which the UI thread also clears and reads.
+                            lock (dataLock)
                             {
-                                recvDataDiction.Add(recvData.macAddrStr, recvData);
-                                this.BeginInvoke(searchResult);
-                            }
-                            else if (!recvDataDiction.ContainsKey(recvData.macAddrStr))
-                            {
-                                recvDataDiction.Add(recvData.macAddrStr, recvData);
-                                this.BeginInvoke(searchResult);
+                                if(recvDataDiction.Count==0)
+                                {
+                                    recvDataDiction.Add(recvData.macAddrStr, recvData);
+                                    this.BeginInvoke(searchResult);
+                                }
+                                else if (!recvDataDiction.ContainsKey(recvData.macAddrStr))
+                                {
+                                    recvDataDiction.Add(recvData.macAddrStr, recvData);
+                                    this.BeginInvoke(searchResult);
+                                }
                             }
                         }
                     }
@@ -273,7 +277,8 @@ namespace IPSettingTool
         {
             // Clearing before broadcasting means only printers that answer this request are
             // listed.
-            recvDataDiction.Clear();
+            lock (dataLock)
+                recvDataDiction.Clear();
             printerList.Items.Clear();
             return this.sendData("MP4200FIND");
         }
@@ -283,6 +288,12 @@ namespace IPSettingTool
             // An empty first MAC box means no printer has been selected, so there is no target.
             if (MacTextBox1.Text == "")
                 return;
+            // The validating handlers accept empty boxes, but each address needs its four numbers.
+            if (!IsIp(IPEdit.Text) || !IsIp(markEdit.Text) || !IsIp(gateEdit.Text))
+            {
+                MessageBox.Show(errStr,"ERROR");
+                return;
+            }
 
             int pos = 0;
             string headStr = "MP4200SAVE";
@@ -347,11 +358,14 @@ namespace IPSettingTool
             printerList.Items.Clear();
             try
             {
-                foreach (KeyValuePair<string, RecvDataFormat> temp in recvDataDiction)
+                lock (dataLock)
                 {
-                    ListViewItem lvItem = new ListViewItem(temp.Key);
-                    lvItem.SubItems.Add(temp.Value.IpAddrStr);
-                    printerList.Items.Add(lvItem);
+                    foreach (KeyValuePair<string, RecvDataFormat> temp in recvDataDiction)
+                    {
+                        ListViewItem lvItem = new ListViewItem(temp.Key);
+                        lvItem.SubItems.Add(temp.Value.IpAddrStr);
+                        printerList.Items.Add(lvItem);
+                    }
                 }
             }
             catch
@@ -368,11 +382,13 @@ namespace IPSettingTool
             if (printerList.SelectedItems.Count > 0)
             {
                 name = printerList.SelectedItems[0].SubItems[0].Text;
+                RecvDataFormat recvData;
+                bool found;
+                lock (dataLock)
+                    found = recvDataDiction.TryGetValue(name, out recvData);
                 // Skips a row whose record a newer search has already cleared.
-                if (recvDataDiction.ContainsKey(name))
+                if (found)
                 {
-                    RecvDataFormat recvData = recvDataDiction[name];
-
                     this.MacTextBox1.Text = string.Format("{0:X2}", recvData.macAddr[0]);
                     this.MacTextBox2.Text = string.Format("{0:X2}", recvData.macAddr[1]);
                     this.MacTextBox3.Text = string.Format("{0:X2}", recvData.macAddr[2]);

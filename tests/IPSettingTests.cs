@@ -108,18 +108,25 @@ namespace IPSettingTool.Tests
         }
 
         /// <summary>
-        /// Raises the box's Validating event as leaving it does; an error box is closed once it
-        /// shows, and its caption is returned (null when none showed).
+        /// Raises the box's Validating event as leaving it does; see ClosingErrorBox.
         /// </summary>
         static string Validate(string name)
         {
             TextBox box = Get<TextBox>(name);
             MethodInfo onValidating = typeof(Control).GetMethod("OnValidating",
                 BindingFlags.Instance | BindingFlags.NonPublic);
-            IAsyncResult validating = form.BeginInvoke(new Action(() =>
-                onValidating.Invoke(box, new object[] { new CancelEventArgs() })));
+            return ClosingErrorBox(() => onValidating.Invoke(box, new object[] { new CancelEventArgs() }));
+        }
+
+        /// <summary>
+        /// Runs the action on the UI thread; an error box is closed once it shows, and its caption
+        /// is returned (null when none showed).
+        /// </summary>
+        static string ClosingErrorBox(Action action)
+        {
+            IAsyncResult running = form.BeginInvoke(action);
             string caption = null;
-            while (!validating.IsCompleted)
+            while (!running.IsCompleted)
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
                 if (dialog != null)
@@ -129,7 +136,7 @@ namespace IPSettingTool.Tests
                 }
                 Thread.Sleep(50);
             }
-            form.EndInvoke(validating);
+            form.EndInvoke(running);
             return caption;
         }
 
@@ -209,10 +216,12 @@ namespace IPSettingTool.Tests
         }
 
         [Test]
-        public void Update_SavesNewAddressesForSelectedPrinter_KeepsItsPort()
+        public void Update_SavesNewAddressesForSelectedPrinter_KeepsItsPort_RefusesEmptyAddress()
         {
             Select(MacB);
             WaitFor(() => Text("portEdit") == "1000");
+            SetText("IPEdit", "");
+            Assert.AreEqual("ERROR", ClosingErrorBox(() => Get<Button>("UpdateBtn").PerformClick()));
             SetText("IPEdit", "10.0.0.77");
             SetText("markEdit", "255.255.0.0");
             SetText("gateEdit", "10.0.0.254");
