@@ -130,7 +130,7 @@ namespace IPSettingTool
             this.IPEdit.Name = "IPEdit";
             this.IPEdit.Size = new System.Drawing.Size(174, 21);
             this.IPEdit.TabIndex = 9;
-            this.IPEdit.Validating += new System.ComponentModel.CancelEventHandler(this.IPEdit_Vaildating);
+            this.IPEdit.Validating += new System.ComponentModel.CancelEventHandler(this.IPEdit_Validating);
             // 
             // markEdit
             // 

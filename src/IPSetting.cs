@@ -233,7 +233,7 @@ namespace IPSettingTool
         /// Empty text is accepted; other text IsIp rejects shows an error and is replaced by the
         /// last loaded IP. e.Cancel is left unset, so focus still moves on.
         /// </summary>
-        private void IPEdit_Vaildating(object sender, CancelEventArgs e)
+        private void IPEdit_Validating(object sender, CancelEventArgs e)
         {
             if (IPEdit.Text == "")
                 return;
