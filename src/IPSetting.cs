@@ -2,7 +2,7 @@
  * Finds printers with a UDP broadcast and lets the user rewrite one printer's network settings.
  * The constructor binds a UdpClient to local port 4040 and starts a background thread that blocks
  * on Receive. That thread parses each reply carrying the MP4200FOUND marker into a RecvDataFormat,
- * stores it in recvDataDiction under its MAC string, and marshals UPdateListView onto the UI
+ * stores it in recvDataDiction under its MAC string, and marshals UpdateListView onto the UI
  * thread with BeginInvoke. Search clears the dictionary and broadcasts MP4200FIND to port 1460.
  * Selecting a row copies the cached record into the edit boxes, and Update packs those boxes into
  * an MP4200SAVE packet, broadcasts it, waits, then searches again.
@@ -70,7 +70,7 @@ namespace IPSettingTool
             client = new UdpClient(new IPEndPoint(IPAddress.Any, 4040));
             endpoint = new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.SendAddress), 1460);
 
-            searchResult += new SearchResult(UPdateListView);
+            searchResult += new SearchResult(UpdateListView);
 
             t = new Thread(new ThreadStart(RecvThread));
             // A background thread does not keep the process alive, so closing the form ends the
@@ -351,7 +351,7 @@ namespace IPSettingTool
             SearchPrinter();
         }
 
-        void UPdateListView()
+        void UpdateListView()
         {
             // Rebuilds every row from the dictionary; any exception during the rebuild is
             // swallowed, leaving only the rows added so far.
