@@ -107,7 +107,7 @@ namespace IPSettingTool
             IPEndPoint endpoint=new IPEndPoint(IPAddress.Any,0);
 
             int  recvLen = 0;
-            string appendStr = "MP4200FOUND";
+            string headStr = "MP4200FOUND";
             while (true)
             {
                 //recv data
@@ -115,31 +115,31 @@ namespace IPSettingTool
                 recvLen = recvBuf.Length;
                 if (recvBuf.Length >= 33)
                 {
-                    int len=0;
+                    int headPos=0;
                     int pos = 0;
-                    byte[] headBuf = Encoding.Default.GetBytes(appendStr);
+                    byte[] headBuf = Encoding.Default.GetBytes(headStr);
 
                     //find head
-                    len = IndexOfBytes(recvBuf, headBuf);
+                    headPos = IndexOfBytes(recvBuf, headBuf);
                     // Requires the 6 MAC bytes and 2 length bytes after the 11-byte marker to lie
                     // inside the datagram; a marker at offset 0 needs at least 19 bytes.
-                    if (len != -1 && len + headBuf.Length + 8 <= recvLen)
+                    if (headPos != -1 && headPos + headBuf.Length + 8 <= recvLen)
                     {
                         RecvDataFormat recvData=new RecvDataFormat();
 
                         //recv mac addr
                         recvData.macAddr = new byte[6];
-                        Array.Copy(recvBuf, len + headBuf.Length, recvData.macAddr, 0, 6);
+                        Array.Copy(recvBuf, headPos + headBuf.Length, recvData.macAddr, 0, 6);
                         recvData.macAddrStr =
                             string.Format("{0:X2}-{1:X2}-{2:X2}-{3:X2}-{4:X2}-{5:X2}",
                             recvData.macAddr[0], recvData.macAddr[1], recvData.macAddr[2],
                             recvData.macAddr[3], recvData.macAddr[4], recvData.macAddr[5]);
 
                         //recv Data len
-                        pos = len + headBuf.Length + 6;
+                        pos = headPos + headBuf.Length + 6;
                         // Length is little-endian: bytes 0x0F, 0x00 give 15, the size of the IP,
                         // mask, gateway, port and DHCP fields that follow (4+4+4+2+1).
-                        recvData.dataLen =(short)((recvBuf[len + headBuf.Length + 6] ) + (recvBuf[len + headBuf.Length + 7] << 8));
+                        recvData.dataLen =(short)((recvBuf[headPos + headBuf.Length + 6] ) + (recvBuf[headPos + headBuf.Length + 7] << 8));
                         pos = pos + 2;
                         // The fields are parsed only when both the declared length and the 15
                         // fixed bytes fit in what remains; otherwise the reply is dropped.
