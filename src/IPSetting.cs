@@ -139,7 +139,7 @@ namespace IPSettingTool
                         pos = headPos + headBuf.Length + 6;
                         // Length is little-endian: bytes 0x0F, 0x00 give 15, the size of the IP,
                         // mask, gateway, port and DHCP fields that follow (4+4+4+2+1).
-                        recvData.dataLen =(short)((recvBuf[headPos + headBuf.Length + 6] ) + (recvBuf[headPos + headBuf.Length + 7] << 8));
+                        recvData.dataLen =(short)(recvBuf[pos] + (recvBuf[pos + 1] << 8));
                         pos = pos + 2;
                         // The fields are parsed only when both the declared length and the 15
                         // fixed bytes fit in what remains; otherwise the reply is dropped.
