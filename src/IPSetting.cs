@@ -169,7 +169,7 @@ namespace IPSettingTool
                             pos = pos + 2;
  
                             //enable dhcp
-                            recvData.DHCPEnable = (byte)(recvBuf[pos]);
+                            recvData.DHCPEnable = recvBuf[pos];
 
                             // Only the first reply for each MAC is kept until SearchPrinter clears
                             // the dictionary, and the list is refreshed only when a new printer
