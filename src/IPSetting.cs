@@ -91,7 +91,6 @@ namespace IPSettingTool
             ip.Text = "IP";
 
             printerList.GridLines = true;
-            printerList.GridLines = true;
             printerList.FullRowSelect = true;         //1行全体で選択することを指示します
             printerList.MultiSelect = false;         //複数行を選択できなくします
             // Details view is needed for the two columns to show; with MultiSelect off,
